@@ -8,8 +8,6 @@ using System.Resources;
 using LR.App;
 using LR.Shared;
 using LR.Windows.Forms;
-using LR.Windows.Forms.Collections;
-using LR.Windows.Forms.ListViewDataObjects;
 
 using Shell.NET.Core.Engines;
 using Shell.NET.Core.Forms;
